@@ -296,5 +296,27 @@ public static class ResourceManagerEx
     {
         if (func == null)
             return;
+#if UNITY_EDITOR
+        if (AppConst.IsUseLocalResource)
+        {
+            // One call with the shaders found, in the order asked; a missing one is logged and left out.
+            List<UnityEngine.Object> objlist = new List<UnityEngine.Object>();
+            foreach (string name in assetNames)
+            {
+                string path = GetRealPathShader(abName, name);
+                UnityEngine.Object shader = UnityEditor.AssetDatabase.LoadAssetAtPath(path, typeof(Shader));
+                if (shader != null)
+                {
+                    objlist.Add(shader);
+                }
+                else
+                {
+                    Debug.Log("LoadShaderEx shader not exist : " + path + "  abName:" + abName + "  shaderName:" + name);
+                }
+            }
+            func.Call(new object[] { objlist.ToArray() });
+            func.Dispose();
+        }
+#endif
     }
 }

@@ -14,9 +14,8 @@ public class VHScrollRect : ScrollRect
 
     public override void OnBeginDrag(PointerEventData eventData)
     {
-        // Direction comes from the first touch, so an active touch is required. Input.GetTouch(0)
-        // throws when there is none, as with mouse-only input.
-        Vector2 delta = Input.GetTouch(0).deltaPosition;
+        // Direction comes from the drag's own delta, so touch and mouse drags are both handled.
+        Vector2 delta = eventData.delta;
         //判断滑动方向
         if (isVertical)
         {

@@ -48,6 +48,9 @@ namespace LuaFramework
         public UnityEngine.Object LoadPrefabInLocalByFile(string file_path)
         {
             UnityEngine.Object obj2 = null;
+#if UNITY_EDITOR
+            obj2 = UnityEditor.AssetDatabase.LoadAssetAtPath(file_path, typeof(GameObject));
+#endif
             return obj2;
         }
 
@@ -56,6 +59,9 @@ namespace LuaFramework
             string str = base_file.ToLower();
             string str2 = "Assets/LuaFramework/AssetBundleRes/ui/" + str + "/prefab/" + layout_file + ".prefab";
             UnityEngine.Object obj2 = null;
+#if UNITY_EDITOR
+            obj2 = UnityEditor.AssetDatabase.LoadAssetAtPath(str2, typeof(GameObject));
+#endif
             return obj2;
         }
 

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace LuaFramework
+{
+    /// <summary>
+    /// The resource manager component; its loaders are the ResourceManagerEx extension methods.
+    /// </summary>
+    public class ResourceManager : MonoBehaviour
+    {
+    }
+}
