@@ -18,6 +18,11 @@ namespace UnityEngine
 
     public struct Rect
     {
+        public float x;
+        public float y;
+        public float width;
+        public float height;
+
         public Rect(float x, float y, float width, float height)
         {
             this.x = x;
@@ -25,14 +30,6 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
-
-        public float x { get; set; }
-
-        public float y { get; set; }
-
-        public float width { get; set; }
-
-        public float height { get; set; }
     }
 
     public struct Color

@@ -125,11 +125,7 @@ namespace UnityEngine
         private readonly List<Transform> children = new List<Transform>();
         private Transform m_Parent;
 
-        public Transform parent
-        {
-            get => m_Parent;
-            set => SetParent(value);
-        }
+        public Transform parent => m_Parent;
 
         public int childCount => children.Count;
 
