@@ -47,22 +47,21 @@ namespace LuaFramework
 
         public UnityEngine.Object LoadPrefabInLocalByFile(string file_path)
         {
-            UnityEngine.Object obj2 = null;
+            UnityEngine.Object prefab = null;
 #if UNITY_EDITOR
-            obj2 = UnityEditor.AssetDatabase.LoadAssetAtPath(file_path, typeof(GameObject));
+            prefab = UnityEditor.AssetDatabase.LoadAssetAtPath(file_path, typeof(GameObject));
 #endif
-            return obj2;
+            return prefab;
         }
 
         public UnityEngine.Object LoadPrefabInLocal(string base_file, string layout_file)
         {
-            string str = base_file.ToLower();
-            string str2 = "Assets/LuaFramework/AssetBundleRes/ui/" + str + "/prefab/" + layout_file + ".prefab";
-            UnityEngine.Object obj2 = null;
+            string path = "Assets/LuaFramework/AssetBundleRes/ui/" + base_file.ToLower() + "/prefab/" + layout_file + ".prefab";
+            UnityEngine.Object prefab = null;
 #if UNITY_EDITOR
-            obj2 = UnityEditor.AssetDatabase.LoadAssetAtPath(str2, typeof(GameObject));
+            prefab = UnityEditor.AssetDatabase.LoadAssetAtPath(path, typeof(GameObject));
 #endif
-            return obj2;
+            return prefab;
         }
 
         public void CreateView(string base_file, string layout_file, string layerName, LuaFunction func = null)
