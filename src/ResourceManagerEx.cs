@@ -120,13 +120,13 @@ public static class ResourceManagerEx
         // Icon names that found nothing fall through to the checks below.
         bool bSpec = false;
         //特殊处理
-        foreach (string temp in NoTextureFolder)
+        foreach (string folder in NoTextureFolder)
         {
-            if (abName.StartsWith(temp))
+            if (abName.StartsWith(folder))
             {
                 bSpec = true;
                 // Returned without checking that the file exists.
-                path = "Assets/LuaFramework/AssetBundleRes/ui/" + temp + "/" + spriteName + ".png";
+                path = "Assets/LuaFramework/AssetBundleRes/ui/" + folder + "/" + spriteName + ".png";
                 return path;
             }
         }
@@ -139,9 +139,9 @@ public static class ResourceManagerEx
                 return string.Empty;
             }
             // 去掉_asset
-            string falseName = abName.Substring(0, abName.Length - 6);
-            string fileName = "Assets/LuaFramework/AssetBundleRes/ui/" + falseName + "/texture/";
-            path = fileName + spriteName;
+            string uiFolder = abName.Substring(0, abName.Length - 6);
+            string textureFolder = "Assets/LuaFramework/AssetBundleRes/ui/" + uiFolder + "/texture/";
+            path = textureFolder + spriteName;
             // png is preferred over jpg when both exist.
             if (File.Exists(path + ".png"))
             {
@@ -152,9 +152,9 @@ public static class ResourceManagerEx
                 return path + ".jpg";
             }
             // 当前目录和当前目录texture子目录中没有则查找本地其他目录并返回
-            if (Directory.Exists(fileName))
+            if (Directory.Exists(textureFolder))
             {
-                DirectoryInfo directory = new DirectoryInfo(fileName);
+                DirectoryInfo directory = new DirectoryInfo(textureFolder);
                 // 自动搜素子级子目录
                 FileInfo[] fileInfoArray = directory.GetFiles("*", SearchOption.AllDirectories);
                 // Fallback: the first file anywhere below the texture folder whose name starts
