@@ -57,11 +57,7 @@ namespace LuaFramework
         public UnityEngine.Object LoadPrefabInLocal(string base_file, string layout_file)
         {
             string path = "Assets/LuaFramework/AssetBundleRes/ui/" + base_file.ToLower() + "/prefab/" + layout_file + ".prefab";
-            UnityEngine.Object prefab = null;
-#if UNITY_EDITOR
-            prefab = UnityEditor.AssetDatabase.LoadAssetAtPath(path, typeof(GameObject));
-#endif
-            return prefab;
+            return LoadPrefabInLocalByFile(path);
         }
 
         public void CreateView(string base_file, string layout_file, string layerName, LuaFunction func = null)
