@@ -98,18 +98,18 @@ public static class ResourceManagerEx
                 }
 
                 string folderName = abNames[1];
-                if (!spriteName.EndsWith(".png"))
+                string pngName = spriteName;
+                if (!pngName.EndsWith(".png"))
                 {
-                    spriteName += ".png";
+                    pngName += ".png";
                 }
-                fileName = "Assets/LuaFramework/AssetBundleRes/icon/" + folderName + "/" + spriteName;
+                fileName = "Assets/LuaFramework/AssetBundleRes/icon/" + folderName + "/" + pngName;
                 if (File.Exists(fileName))
                 {
                     return fileName;
                 }
-                // spriteName already carries ".png" here, so the prefix match looks for
-                // "<name>.png".
-                fileName = GetIconFilePathInDeep("Assets/LuaFramework/AssetBundleRes/icon/", abNames, spriteName);
+                // pngName carries ".png", so the prefix match looks for "<name>.png".
+                fileName = GetIconFilePathInDeep("Assets/LuaFramework/AssetBundleRes/icon/", abNames, pngName);
                 if (fileName != string.Empty)
                 {
                     return fileName;

@@ -71,6 +71,7 @@ public class ResourceTests
     [InlineData("icon_skill_asset", "a", 1)]
     [InlineData("icon_skill_asset", "g", 9)]
     [InlineData("icon_skill_asset", "b", 3)]
+    [InlineData("icon_skill_asset", "h", 11)]
     [InlineData("icon_goodsIcon_1", "c", 4)]
     [InlineData("alphaCommon_asset", "d", 5)]
     [InlineData("login_asset", "e", 6)]
@@ -83,6 +84,7 @@ public class ResourceTests
         Game.Asset("icon/common/skill/g.png", Game.Png(10, 10));
         Game.Asset("icon/common/skill/deep/b.png", Game.Png(3, 3));
         Game.Asset("icon/goodsIcon/c.png", Game.Png(4, 4));
+        Game.Asset("ui/icon_skill/texture/h.jpg", Game.Jpg(11, 11));
         Game.Asset("ui/alphaCommon/d.png", Game.Png(5, 5));
         Game.Asset("ui/login/texture/e.png", Game.Png(6, 6));
         Game.Asset("ui/login/texture/e.jpg", Game.Jpg(7, 7));
